@@ -8,9 +8,7 @@ public class LightingFlash : MonoBehaviour {
     void Start ()
     {
         myImage = this.GetComponent<Image>();
-        // Unity's integer Random.Range excludes its max, so this is always 1 and the light starts
-        // on.
-        lightOn = Random.Range(1,2) == 1;
+        lightOn = Random.Range(1,3) == 1;
         UpdateLight();
         if (!lightOn)
         {

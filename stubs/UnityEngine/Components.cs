@@ -1,0 +1,85 @@
+// Stand-in for the Unity engine (UnityEngine and UnityEngine.UI): assets and data-only components, the
+// camera, and the 2D physics of boxes that the game's scripts use. Art and sound are named blanks.
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+        public Sprite(string name) { this.name = name; }
+    }
+
+    public class AudioClip : Object
+    {
+        public AudioClip(string name) { this.name = name; }
+    }
+
+    public class SpriteRenderer : Component
+    {
+        public Sprite sprite;
+    }
+
+    public class Animator : Behaviour { }
+
+    public class ParticleSystem : Component { }
+
+    public class Rigidbody2D : Component { }
+
+    // One pixel is one world unit.
+    public class Camera : Behaviour
+    {
+        public static Camera main => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+
+        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public Vector2 offset;
+    }
+
+    // Its box is centred at the object's position plus offset.
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size;
+
+        internal bool Holds(Vector2 point, float marginX = 0, float marginY = 0)
+        {
+            Vector2 centre = transform.position + offset;
+            return Math.Abs(point.x - centre.x) < size.x / 2 + marginX && Math.Abs(point.y - centre.y) < size.y / 2 + marginY;
+        }
+
+        internal bool Overlaps(BoxCollider2D other)
+        {
+            Vector2 centre = other.transform.position + other.offset;
+            return Holds(centre, other.size.x / 2, other.size.y / 2);
+        }
+    }
+
+    // collider is the other object's; otherCollider is the receiving object's own.
+    public class Collision2D
+    {
+        public Collider2D collider { get; internal set; }
+        public Collider2D otherCollider { get; internal set; }
+    }
+
+    public static class Physics2D
+    {
+        public static Collider2D OverlapPoint(Vector2 point) => Engine.Colliders().FirstOrDefault(c => c.Holds(point));
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+    }
+
+    public class Text : Component
+    {
+        public string text;
+    }
+}
