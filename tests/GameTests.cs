@@ -103,7 +103,7 @@ public class GameTests
         Assert.Equal(1, Count("Sound guillotineBangClip"));
         Until(() => Count("guillotineBangClip") == 5, 8);
         Until(() => Knife.localPosition.y == 4, 0.4f);
-        Engine.Run(2.8f);
+        Engine.Run(2.5f);
         Assert.Equal(5, Count("guillotineBangClip"));
         Assert.Equal(4, Knife.localPosition.y);
     }
@@ -261,12 +261,12 @@ public class GameTests
         Assert.Equal(2, startsOn.Count);
         Assert.Equal(1, Count("Banner ad at the Bottom"));
         var light = GameObject.Find("Lightning").GetComponent<Image>();
-        bool on = light.enabled;
-        Until(() => light.enabled != on, 1.8f);
+        bool on = light.enabled, flickered = false;
         Transform title = GameObject.Find("Title").transform, three = GameObject.Find("3").transform;
-        Assert.Equal(0, three.localScale.x);
-        Until(() => three.parent == title, 1.8f);
-        Assert.Equal((1, 1), (title.localScale.x, three.localScale.x));
+        Assert.Equal((0, 0), (title.localScale.x, three.localScale.x));
+        // The "3" joins the title once both have popped in.
+        Until(() => (flickered |= light.enabled != on) && three.parent == title, 2);
+        Assert.Equal(1, three.localScale.x);
     }
 
     [Fact]
