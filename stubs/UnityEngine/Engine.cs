@@ -75,12 +75,12 @@ namespace UnityEngine
             Input.down = tapped;
             tapped = false;
             var behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var b in behaviours.Where(b => !b.started && Live(b)).ToList())
+            foreach (var b in behaviours.Where(b => !b.started && Live(b)))
             {
                 b.started = true;
                 b.Send("Start");
             }
-            foreach (var b in behaviours.Where(b => b.started && Live(b)).ToList()) b.Send("Update");
+            foreach (var b in behaviours.Where(b => b.started && Live(b))) b.Send("Update");
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && frame > r.frame && Time.time >= r.resumeAt - 1e-6) Resume(r);
             Collide();
@@ -182,14 +182,14 @@ namespace UnityEngine
             r.resumeAt = Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
         }
 
-        internal static IEnumerable<BoxCollider2D> Colliders() =>
+        internal static List<BoxCollider2D> Colliders() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
 
         // Each pair of boxes on two objects, one of them with a Rigidbody2D, that overlaps now and did not
         // the frame before, sends OnCollisionEnter2D to the scripts of both.
         static void Collide()
         {
-            var boxes = Colliders().ToList();
+            var boxes = Colliders();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
