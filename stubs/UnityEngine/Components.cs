@@ -29,7 +29,7 @@ namespace UnityEngine
     // One pixel is one world unit.
     public class Camera : Behaviour
     {
-        public static Camera main => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }

@@ -74,7 +74,7 @@ namespace UnityEngine
             frame++;
             Input.down = tapped;
             tapped = false;
-            var behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            var behaviours = Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours.Where(b => !b.started && Live(b)))
             {
                 b.started = true;
@@ -183,7 +183,7 @@ namespace UnityEngine
         }
 
         internal static List<BoxCollider2D> Colliders() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            Objects.SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
 
         // Each pair of boxes on two objects, one of them with a Rigidbody2D, that overlaps now and did not
         // the frame before, sends OnCollisionEnter2D to the scripts of both.
