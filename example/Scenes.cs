@@ -103,12 +103,14 @@ public static class Scenes
                 Set(trigger, "player_" + side + part, piece);
             }
         }
-        // Eight boxes along the arm; box k is cut point k, the hand's end at 8.
+        // Eight boxes along the arm, on a trigger scaled 10 times; box k is cut point k (offset 0.k), the
+        // hand's end at 8.
+        trigger.transform.localScale = new Vector3(10, 1, 1);
         for (int k = 1; k <= 8; k++)
         {
             var box = trigger.gameObject.AddComponent<BoxCollider2D>();
-            box.offset = new Vector2(k, 0);
-            box.size = new Vector2(1, 0.5f);
+            box.offset = new Vector2(k / 10f, 0);
+            box.size = new Vector2(0.1f, 0.5f);
             var cut = new Vector3(k - 9, 0);
             foreach (var side in new[] { "Right", "Left" })
             {

@@ -255,7 +255,6 @@ public class CurrentGameManager : MonoBehaviour
 
         rightArm.SetActive(rightHanded);
         leftArm.SetActive(!rightHanded);
-        leftArm.SetActive(false);
 
         levelScoreDollar.SetActive(false);
         playerChopped = false;

@@ -49,7 +49,7 @@ public class LoseManager : MonoBehaviour {
 
         if (ApplicationSettings.currentLifeCount == 1)
         {
-            speechBubble.GetComponentInChildren<Text>().text = oneHandMessage;
+            speechBubble.GetComponentInChildren<Text>(true).text = oneHandMessage;
             StartCoroutine(StartSpeechBubble());
         }
         else

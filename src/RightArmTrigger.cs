@@ -331,7 +331,7 @@ public class RightArmTrigger : MonoBehaviour
             // The chop point comes from this object's own collider offset. The digits left after
             // removing dots and zeros give the number. For example, 0.3 becomes "0.3", then "03",
             // then "3", which gives 3.
-            chopPoint = int.Parse(collision.otherCollider.offset.x.ToString().Replace(".", "").Replace("0", ""));
+            chopPoint = int.Parse(collision.otherCollider.offset.x.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace(".", "").Replace("0", ""));
 
             // The grab tween is killed before the cut so it no longer drives the arm while the cut
             // and retract play.

@@ -1,6 +1,7 @@
 // Plays the example's scenes on the engine stand-in's player loop, in real time, one test after another.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using EasyMobile;
@@ -301,19 +302,26 @@ public class GameTests
         }
     }
 
+    // On a device whose culture writes the boxes' offsets 0.1 to 0.8 with a decimal comma.
     [Fact]
     public void EachBoxCutsTheArmAtItsOwnPoint()
     {
-        foreach (var side in new[] { "Right", "Left" })
-            for (int k = 1; k <= 8; k++)
-            {
-                Launch("Game", ("Current-LifeCount", side == "Right" ? 2 : 1), ("Current-GameLevel", 1));
-                Engine.Frame();
-                var player = GameObject.Find("Player").transform;
-                player.position = new Vector3(9 - k, player.position.y);
-                Until(() => Count("armChopClip") == 1, 1.2f);
-                Assert.Equal(side.ToLower() + "Arm" + k, Sprite(side + "FullArm"));
-            }
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            foreach (var side in new[] { "Right", "Left" })
+                for (int k = 1; k <= 8; k++)
+                {
+                    Launch("Game", ("Current-LifeCount", side == "Right" ? 2 : 1), ("Current-GameLevel", 1));
+                    Engine.Frame();
+                    var player = GameObject.Find("Player").transform;
+                    player.position = new Vector3(9 - k, player.position.y);
+                    Until(() => Count("armChopClip") == 1, 1.2f);
+                    Assert.Equal(side.ToLower() + "Arm" + k, Sprite(side + "FullArm"));
+                }
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

@@ -39,21 +39,23 @@ namespace UnityEngine
         public Vector2 offset;
     }
 
-    // Its box is centred at the object's position plus offset.
+    // Its box is centred at the object's position plus offset; offset and size scale with the object.
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size;
 
+        Vector2 Scaled(Vector2 v) => new Vector2(v.x * transform.lossyScale.x, v.y * transform.lossyScale.y);
+
         internal bool Holds(Vector2 point, float marginX = 0, float marginY = 0)
         {
-            Vector2 centre = transform.position + offset;
-            return Math.Abs(point.x - centre.x) < size.x / 2 + marginX && Math.Abs(point.y - centre.y) < size.y / 2 + marginY;
+            Vector2 centre = transform.position + Scaled(offset), box = Scaled(size);
+            return Math.Abs(point.x - centre.x) < Math.Abs(box.x) / 2 + marginX && Math.Abs(point.y - centre.y) < Math.Abs(box.y) / 2 + marginY;
         }
 
         internal bool Overlaps(BoxCollider2D other)
         {
-            Vector2 centre = other.transform.position + other.offset;
-            return Holds(centre, other.size.x / 2, other.size.y / 2);
+            Vector2 centre = other.transform.position + other.Scaled(other.offset), box = other.Scaled(other.size);
+            return Holds(centre, Math.Abs(box.x) / 2, Math.Abs(box.y) / 2);
         }
     }
 

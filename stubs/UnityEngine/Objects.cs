@@ -101,11 +101,11 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        // The object and its children, depth first, active or not.
-        public T GetComponentInChildren<T>()
+        // The object and its children, depth first; inactive objects only when asked for.
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            var own = GetComponent<T>();
-            return own != null ? own : transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
+            var own = includeInactive || activeInHierarchy ? GetComponent<T>() : default;
+            return own != null ? own : transform.children.Select(c => c.gameObject.GetComponentInChildren<T>(includeInactive)).FirstOrDefault(c => c != null);
         }
 
         public T[] GetComponentsInParent<T>()
@@ -133,7 +133,7 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
 
-        Vector3 lossyScale => parent == null ? localScale : Scale(parent.lossyScale, localScale);
+        public Vector3 lossyScale => parent == null ? localScale : Scale(parent.lossyScale, localScale);
 
         public Vector3 position
         {
