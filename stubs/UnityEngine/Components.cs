@@ -44,19 +44,25 @@ namespace UnityEngine
     {
         public Vector2 size;
 
-        Vector2 Scaled(Vector2 v) => new Vector2(v.x * transform.lossyScale.x, v.y * transform.lossyScale.y);
+        Vector2 Centre => transform.position + Transform.Scale(transform.lossyScale, offset);
 
-        internal bool Holds(Vector2 point, float marginX = 0, float marginY = 0)
+        // Half the width and the height.
+        Vector2 Half
         {
-            Vector2 centre = transform.position + Scaled(offset), box = Scaled(size);
-            return Math.Abs(point.x - centre.x) < Math.Abs(box.x) / 2 + marginX && Math.Abs(point.y - centre.y) < Math.Abs(box.y) / 2 + marginY;
+            get
+            {
+                Vector2 box = Transform.Scale(transform.lossyScale, size);
+                return new Vector2(Math.Abs(box.x) / 2, Math.Abs(box.y) / 2);
+            }
         }
 
-        internal bool Overlaps(BoxCollider2D other)
+        internal bool Holds(Vector2 point, Vector2 margin = default)
         {
-            Vector2 centre = other.transform.position + other.Scaled(other.offset), box = other.Scaled(other.size);
-            return Holds(centre, Math.Abs(box.x) / 2, Math.Abs(box.y) / 2);
+            Vector2 centre = Centre, half = Half;
+            return Math.Abs(point.x - centre.x) < half.x + margin.x && Math.Abs(point.y - centre.y) < half.y + margin.y;
         }
+
+        internal bool Overlaps(BoxCollider2D other) => Holds(other.Centre, other.Half);
     }
 
     // collider is the other object's; otherCollider is the receiving object's own.

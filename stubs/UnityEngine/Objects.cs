@@ -159,7 +159,7 @@ namespace UnityEngine
 
         public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 
-        static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        internal static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
         // Along an axis of zero scale every local value gives the same world one, so the old one stays.
         static float Divide(float offset, float scale, float old) => scale == 0 ? old : offset / scale;
