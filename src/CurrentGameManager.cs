@@ -358,7 +358,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2: //level 2
 
                     currentGuillotineSpeed = 0.29f;
-                    betweenChopCyclePauseSeconds = 2.8197851181030273;
+                    betweenChopCyclePauseSeconds = 2.819785f;
                     chopsPerCycle = 6;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.9f;
@@ -368,7 +368,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3: //level 3
 
                     currentGuillotineSpeed = 0.25f;
-                    betweenChopCyclePauseSeconds = 2.4000000953674316;
+                    betweenChopCyclePauseSeconds = 2.4f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.9f;
@@ -377,7 +377,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4: //level 4
 
                     currentGuillotineSpeed = 0.2305762f;
-                    betweenChopCyclePauseSeconds = 1.882119059562683;
+                    betweenChopCyclePauseSeconds = 1.882119f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.75f;
@@ -386,7 +386,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5: //level 5
 
                     currentGuillotineSpeed = 0.2208145f;
-                    betweenChopCyclePauseSeconds = 1.9054490327835083;
+                    betweenChopCyclePauseSeconds = 1.905449f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.8f;
@@ -395,7 +395,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6: //level 6
 
                     currentGuillotineSpeed = 0.2016284f;
-                    betweenChopCyclePauseSeconds = 1.7755458354949951;
+                    betweenChopCyclePauseSeconds = 1.7755458f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6f;
@@ -404,7 +404,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7: //level 7
 
                     currentGuillotineSpeed = 0.2661157f;
-                    betweenChopCyclePauseSeconds = 1.1226849555969238;
+                    betweenChopCyclePauseSeconds = 1.122685f;
                     chopsPerCycle = 6;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.8f;
@@ -413,7 +413,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8: //level 8
 
                     currentGuillotineSpeed = 0.2591045f;
-                    betweenChopCyclePauseSeconds = 1.565659999847412;
+                    betweenChopCyclePauseSeconds = 1.56566f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.8f;
@@ -421,7 +421,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9: //level 9
 
                     currentGuillotineSpeed = 0.2024432f;
-                    betweenChopCyclePauseSeconds = 1.7683500051498413;
+                    betweenChopCyclePauseSeconds = 1.76835f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.8f;
@@ -430,7 +430,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10: //level 10
 
                     currentGuillotineSpeed = 0.2420587f;
-                    betweenChopCyclePauseSeconds = 1.191303014755249;
+                    betweenChopCyclePauseSeconds = 1.191303f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7f;
@@ -439,7 +439,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11: //level 11
 
                     currentGuillotineSpeed = 0.2178856f;
-                    betweenChopCyclePauseSeconds = 2.18510103225708;
+                    betweenChopCyclePauseSeconds = 2.185101f;
                     chopsPerCycle = 4;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.8f;
@@ -448,7 +448,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12: //level 12
 
                     currentGuillotineSpeed = 0.279978f;
-                    betweenChopCyclePauseSeconds = 1.1416499614715576;
+                    betweenChopCyclePauseSeconds = 1.14165f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7f;
@@ -457,7 +457,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13: //level 13
 
                     currentGuillotineSpeed = 0.2490449f;
-                    betweenChopCyclePauseSeconds = 1.0552020072937012;
+                    betweenChopCyclePauseSeconds = 1.055202f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7f;
@@ -466,7 +466,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14: //level 14
 
                     currentGuillotineSpeed = 0.2271598f;
-                    betweenChopCyclePauseSeconds = 1.1833909749984741;
+                    betweenChopCyclePauseSeconds = 1.183391f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7f;
@@ -475,7 +475,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15: //level 15
 
                     currentGuillotineSpeed = 0.1964162f;
-                    betweenChopCyclePauseSeconds = 1.2570879459381104;
+                    betweenChopCyclePauseSeconds = 1.257088f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.65f;
@@ -501,7 +501,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1705211f;
-                    betweenChopCyclePauseSeconds = 1.5726759433746338;
+                    betweenChopCyclePauseSeconds = 1.572676f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7673939f;
@@ -510,7 +510,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1961289f;
-                    betweenChopCyclePauseSeconds = 2.4653189182281494;
+                    betweenChopCyclePauseSeconds = 2.465319f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.710004f;
@@ -520,7 +520,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1921502f;
-                    betweenChopCyclePauseSeconds = 0.9980012774467468;
+                    betweenChopCyclePauseSeconds = 0.9980013f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7774284f;
@@ -529,7 +529,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1823914f;
-                    betweenChopCyclePauseSeconds = 1.3212889432907104;
+                    betweenChopCyclePauseSeconds = 1.321289f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7808428f;
@@ -538,7 +538,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1774564f;
-                    betweenChopCyclePauseSeconds = 1.4806400537490845;
+                    betweenChopCyclePauseSeconds = 1.48064f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6954223f;
@@ -547,7 +547,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1826996f;
-                    betweenChopCyclePauseSeconds = 1.5671130418777466;
+                    betweenChopCyclePauseSeconds = 1.567113f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7585818f;
@@ -556,7 +556,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1941064f;
-                    betweenChopCyclePauseSeconds = 2.4748129844665527;
+                    betweenChopCyclePauseSeconds = 2.474813f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6561539f;
@@ -565,7 +565,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1964077f;
-                    betweenChopCyclePauseSeconds = 1.4750709533691406;
+                    betweenChopCyclePauseSeconds = 1.475071f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7014469f;
@@ -573,7 +573,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1891816f;
-                    betweenChopCyclePauseSeconds = 1.4414989948272705;
+                    betweenChopCyclePauseSeconds = 1.441499f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7599528f;
@@ -582,7 +582,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.1951964f;
-                    betweenChopCyclePauseSeconds = 1.2101720571517944;
+                    betweenChopCyclePauseSeconds = 1.210172f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6565967f;
@@ -591,7 +591,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1915997f;
-                    betweenChopCyclePauseSeconds = 1.5050640106201172;
+                    betweenChopCyclePauseSeconds = 1.505064f;
                     chopsPerCycle = 6;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6556385f;
@@ -600,7 +600,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1896975f;
-                    betweenChopCyclePauseSeconds = 0.9650862216949463;
+                    betweenChopCyclePauseSeconds = 0.9650862f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7754816f;
@@ -609,7 +609,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.179412f;
-                    betweenChopCyclePauseSeconds = 1.2939929962158203;
+                    betweenChopCyclePauseSeconds = 1.293993f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7882291f;
@@ -618,7 +618,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1720229f;
-                    betweenChopCyclePauseSeconds = 1.0789899826049805;
+                    betweenChopCyclePauseSeconds = 1.07899f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6959879f;
@@ -627,7 +627,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.1705456f;
-                    betweenChopCyclePauseSeconds = 1.422132968902588;
+                    betweenChopCyclePauseSeconds = 1.422133f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7750709f;
@@ -652,7 +652,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1417714f;
-                    betweenChopCyclePauseSeconds = 2.0945980548858643;
+                    betweenChopCyclePauseSeconds = 2.094598f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6798555f;
@@ -661,7 +661,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1402275f;
-                    betweenChopCyclePauseSeconds = 1.1831049919128418;
+                    betweenChopCyclePauseSeconds = 1.183105f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6561013f;
@@ -670,7 +670,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1463597f;
-                    betweenChopCyclePauseSeconds = 1.2450369596481323;
+                    betweenChopCyclePauseSeconds = 1.245037f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6529564f;
@@ -679,7 +679,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1400132f;
-                    betweenChopCyclePauseSeconds = 1.3560149669647217;
+                    betweenChopCyclePauseSeconds = 1.356015f;
                     chopsPerCycle = 18;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6499993f;
@@ -688,7 +688,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1485514f;
-                    betweenChopCyclePauseSeconds = 1.5173419713974;
+                    betweenChopCyclePauseSeconds = 1.517342f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6259949f;
@@ -697,7 +697,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1527827f;
-                    betweenChopCyclePauseSeconds = 1.1234049797058105;
+                    betweenChopCyclePauseSeconds = 1.123405f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6682239f;
@@ -706,7 +706,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1532907f;
-                    betweenChopCyclePauseSeconds = 2.006833076477051;
+                    betweenChopCyclePauseSeconds = 2.006833f;
                     chopsPerCycle = 18;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.662801f;
@@ -715,7 +715,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1464835f;
-                    betweenChopCyclePauseSeconds = 1.4256459474563599;
+                    betweenChopCyclePauseSeconds = 1.425646f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6590075f;
@@ -723,7 +723,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1381113f;
-                    betweenChopCyclePauseSeconds = 0.9375020861625671;
+                    betweenChopCyclePauseSeconds = 0.9375021f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6792027f;
@@ -732,7 +732,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.1542779f;
-                    betweenChopCyclePauseSeconds = 1.790032982826233;
+                    betweenChopCyclePauseSeconds = 1.790033f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6172767f;
@@ -741,7 +741,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1301683f;
-                    betweenChopCyclePauseSeconds = 1.0757739543914795;
+                    betweenChopCyclePauseSeconds = 1.075774f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6078103f;
@@ -750,7 +750,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1345285f;
-                    betweenChopCyclePauseSeconds = 1.8244940042495728;
+                    betweenChopCyclePauseSeconds = 1.824494f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.678205f;
@@ -759,7 +759,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.1445118f;
-                    betweenChopCyclePauseSeconds = 1.0119199752807617;
+                    betweenChopCyclePauseSeconds = 1.01192f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6297857f;
@@ -768,7 +768,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.137598f;
-                    betweenChopCyclePauseSeconds = 1.6104199886322021;
+                    betweenChopCyclePauseSeconds = 1.61042f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6177309f;
@@ -777,7 +777,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.1484391f;
-                    betweenChopCyclePauseSeconds = 1.0319089889526367;
+                    betweenChopCyclePauseSeconds = 1.031909f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6541088f;
@@ -785,7 +785,7 @@ public class CurrentGameManager : MonoBehaviour
                     break;
                 default:
                     currentGuillotineSpeed = 0.16f;
-                    betweenChopCyclePauseSeconds = 2.0999999046325684;
+                    betweenChopCyclePauseSeconds = 2.1f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.7f;
@@ -802,7 +802,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1084548f;
-                    betweenChopCyclePauseSeconds = 1.1251850128173828;
+                    betweenChopCyclePauseSeconds = 1.125185f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4432137f;
@@ -811,7 +811,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1145575f;
-                    betweenChopCyclePauseSeconds = 0.8558396100997925;
+                    betweenChopCyclePauseSeconds = 0.8558396f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4340757f;
@@ -820,7 +820,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1009203f;
-                    betweenChopCyclePauseSeconds = 0.9403181076049805;
+                    betweenChopCyclePauseSeconds = 0.9403181f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4627831f;
@@ -829,7 +829,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1114574f;
-                    betweenChopCyclePauseSeconds = 1.3427059650421143;
+                    betweenChopCyclePauseSeconds = 1.342706f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5943491f;
@@ -838,7 +838,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1277421f;
-                    betweenChopCyclePauseSeconds = 1.0261420011520386;
+                    betweenChopCyclePauseSeconds = 1.026142f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4221431f;
@@ -847,7 +847,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1134949f;
-                    betweenChopCyclePauseSeconds = 1.5135999917984009;
+                    betweenChopCyclePauseSeconds = 1.5136f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4608877f;
@@ -856,7 +856,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1179547f;
-                    betweenChopCyclePauseSeconds = 1.2827470302581787;
+                    betweenChopCyclePauseSeconds = 1.282747f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5673823f;
@@ -865,7 +865,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1217696f;
-                    betweenChopCyclePauseSeconds = 1.1471279859542847;
+                    betweenChopCyclePauseSeconds = 1.147128f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5499773f;
@@ -873,7 +873,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1205613f;
-                    betweenChopCyclePauseSeconds = 1.1425219774246216;
+                    betweenChopCyclePauseSeconds = 1.142522f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4180419f;
@@ -882,7 +882,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.1298983f;
-                    betweenChopCyclePauseSeconds = 1.1258260011672974;
+                    betweenChopCyclePauseSeconds = 1.125826f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4305337f;
@@ -891,7 +891,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1030424f;
-                    betweenChopCyclePauseSeconds = 1.5410759449005127;
+                    betweenChopCyclePauseSeconds = 1.541076f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4707943f;
@@ -900,7 +900,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1279719f;
-                    betweenChopCyclePauseSeconds = 1.3209730386734009;
+                    betweenChopCyclePauseSeconds = 1.320973f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5400823f;
@@ -909,7 +909,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.121399f;
-                    betweenChopCyclePauseSeconds = 1.2794400453567505;
+                    betweenChopCyclePauseSeconds = 1.27944f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4891583f;
@@ -918,7 +918,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1289718f;
-                    betweenChopCyclePauseSeconds = 1.3535590171813965;
+                    betweenChopCyclePauseSeconds = 1.353559f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5080543f;
@@ -927,7 +927,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.1026867f;
-                    betweenChopCyclePauseSeconds = 1.235098958015442;
+                    betweenChopCyclePauseSeconds = 1.235099f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4312603f;
@@ -935,7 +935,7 @@ public class CurrentGameManager : MonoBehaviour
                     break;
                 default:
                     currentGuillotineSpeed = 0.13f;
-                    betweenChopCyclePauseSeconds = 1.7999999523162842;
+                    betweenChopCyclePauseSeconds = 1.8f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.6f;
@@ -952,7 +952,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1135716f;
-                    betweenChopCyclePauseSeconds = 0.9170910120010376;
+                    betweenChopCyclePauseSeconds = 0.917091f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4346906f;
@@ -961,7 +961,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.0985958f;
-                    betweenChopCyclePauseSeconds = 0.8490809798240662;
+                    betweenChopCyclePauseSeconds = 0.849081f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3547435f;
@@ -970,7 +970,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1008443f;
-                    betweenChopCyclePauseSeconds = 0.8932029008865356;
+                    betweenChopCyclePauseSeconds = 0.8932029f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3856173f;
@@ -979,7 +979,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1015704f;
-                    betweenChopCyclePauseSeconds = 0.7335692048072815;
+                    betweenChopCyclePauseSeconds = 0.7335692f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4284848f;
@@ -988,7 +988,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.09574615f;
-                    betweenChopCyclePauseSeconds = 0.729211688041687;
+                    betweenChopCyclePauseSeconds = 0.7292117f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3969682f;
@@ -997,7 +997,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.09765565f;
-                    betweenChopCyclePauseSeconds = 1.0557860136032104;
+                    betweenChopCyclePauseSeconds = 1.055786f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.350513f;
@@ -1006,7 +1006,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1067952f;
-                    betweenChopCyclePauseSeconds = 0.8689926862716675;
+                    betweenChopCyclePauseSeconds = 0.8689927f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3692582f;
@@ -1015,7 +1015,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.09189396f;
-                    betweenChopCyclePauseSeconds = 1.014327049255371;
+                    betweenChopCyclePauseSeconds = 1.014327f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.429661f;
@@ -1023,7 +1023,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1134265f;
-                    betweenChopCyclePauseSeconds = 0.9545131921768188;
+                    betweenChopCyclePauseSeconds = 0.9545132f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3559773f;
@@ -1032,7 +1032,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.1007368f;
-                    betweenChopCyclePauseSeconds = 1.056764006614685;
+                    betweenChopCyclePauseSeconds = 1.056764f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3615624f;
@@ -1041,7 +1041,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1159432f;
-                    betweenChopCyclePauseSeconds = 1.0656960010528564;
+                    betweenChopCyclePauseSeconds = 1.065696f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4369819f;
@@ -1050,7 +1050,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1061233f;
-                    betweenChopCyclePauseSeconds = 1.0202339887619019;
+                    betweenChopCyclePauseSeconds = 1.020234f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3693187f;
@@ -1059,7 +1059,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.09502033f;
-                    betweenChopCyclePauseSeconds = 1.0768250226974487;
+                    betweenChopCyclePauseSeconds = 1.076825f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3815566f;
@@ -1068,7 +1068,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1115825f;
-                    betweenChopCyclePauseSeconds = 0.888001024723053;
+                    betweenChopCyclePauseSeconds = 0.888001f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3720963f;
@@ -1077,7 +1077,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.1109693f;
-                    betweenChopCyclePauseSeconds = 1.170719027519226;
+                    betweenChopCyclePauseSeconds = 1.170719f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4472328f;
@@ -1085,7 +1085,7 @@ public class CurrentGameManager : MonoBehaviour
                     break;
                 default:
                     currentGuillotineSpeed = 0.12f;
-                    betweenChopCyclePauseSeconds = 1.2999999523162842;
+                    betweenChopCyclePauseSeconds = 1.3f;
                     chopsPerCycle = 7;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.5f;
@@ -1102,7 +1102,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1624008f;
-                    betweenChopCyclePauseSeconds = 0.8314492702484131;
+                    betweenChopCyclePauseSeconds = 0.8314493f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3705025f;
@@ -1111,7 +1111,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.08252437f;
-                    betweenChopCyclePauseSeconds = 0.6484972834587097;
+                    betweenChopCyclePauseSeconds = 0.6484973f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3963128f;
@@ -1120,7 +1120,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1390605f;
-                    betweenChopCyclePauseSeconds = 0.9975805282592773;
+                    betweenChopCyclePauseSeconds = 0.9975805f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3655129f;
@@ -1129,7 +1129,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1633317f;
-                    betweenChopCyclePauseSeconds = 0.6812729239463806;
+                    betweenChopCyclePauseSeconds = 0.6812729f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3289652f;
@@ -1138,7 +1138,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1230758f;
-                    betweenChopCyclePauseSeconds = 0.7081984877586365;
+                    betweenChopCyclePauseSeconds = 0.7081985f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4429359f;
@@ -1147,7 +1147,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1615474f;
-                    betweenChopCyclePauseSeconds = 0.8078194856643677;
+                    betweenChopCyclePauseSeconds = 0.8078195f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.448597f;
@@ -1156,7 +1156,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1294676f;
-                    betweenChopCyclePauseSeconds = 0.7183241844177246;
+                    betweenChopCyclePauseSeconds = 0.7183242f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3879243f;
@@ -1165,7 +1165,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1035104f;
-                    betweenChopCyclePauseSeconds = 0.9147580862045288;
+                    betweenChopCyclePauseSeconds = 0.9147581f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3636532f;
@@ -1173,7 +1173,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.152954f;
-                    betweenChopCyclePauseSeconds = 0.6703807711601257;
+                    betweenChopCyclePauseSeconds = 0.6703808f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4166628f;
@@ -1182,7 +1182,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.14442f;
-                    betweenChopCyclePauseSeconds = 0.8368585109710693;
+                    betweenChopCyclePauseSeconds = 0.8368585f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4311056f;
@@ -1191,7 +1191,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1089875f;
-                    betweenChopCyclePauseSeconds = 0.9453508853912354;
+                    betweenChopCyclePauseSeconds = 0.9453509f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3399171f;
@@ -1200,7 +1200,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1388958f;
-                    betweenChopCyclePauseSeconds = 0.8191779851913452;
+                    betweenChopCyclePauseSeconds = 0.819178f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4434642f;
@@ -1209,7 +1209,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.1177958f;
-                    betweenChopCyclePauseSeconds = 1.078603982925415;
+                    betweenChopCyclePauseSeconds = 1.078604f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4079858f;
@@ -1218,7 +1218,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1244613f;
-                    betweenChopCyclePauseSeconds = 1.0785249471664429;
+                    betweenChopCyclePauseSeconds = 1.078525f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4242123f;
@@ -1227,7 +1227,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.08079959f;
-                    betweenChopCyclePauseSeconds = 1.034430980682373;
+                    betweenChopCyclePauseSeconds = 1.034431f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4411634f;
@@ -1235,7 +1235,7 @@ public class CurrentGameManager : MonoBehaviour
                     break;
                 default:
                     currentGuillotineSpeed = 0.12f;
-                    betweenChopCyclePauseSeconds = 1.100000023841858;
+                    betweenChopCyclePauseSeconds = 1.1f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.45f;
@@ -1252,7 +1252,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1268105f;
-                    betweenChopCyclePauseSeconds = 0.6827319264411926;
+                    betweenChopCyclePauseSeconds = 0.6827319f;
                     chopsPerCycle = 22;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3777054f;
@@ -1261,7 +1261,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1274221f;
-                    betweenChopCyclePauseSeconds = 0.8794562220573425;
+                    betweenChopCyclePauseSeconds = 0.8794562f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3459035f;
@@ -1270,7 +1270,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1356377f;
-                    betweenChopCyclePauseSeconds = 0.9300187230110168;
+                    betweenChopCyclePauseSeconds = 0.9300187f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3774385f;
@@ -1279,7 +1279,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1121621f;
-                    betweenChopCyclePauseSeconds = 0.6995416283607483;
+                    betweenChopCyclePauseSeconds = 0.6995416f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3631954f;
@@ -1288,7 +1288,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1142839f;
-                    betweenChopCyclePauseSeconds = 0.983761727809906;
+                    betweenChopCyclePauseSeconds = 0.9837617f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2574603f;
@@ -1297,7 +1297,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.09649363f;
-                    betweenChopCyclePauseSeconds = 0.6583194136619568;
+                    betweenChopCyclePauseSeconds = 0.6583194f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3698025f;
@@ -1306,7 +1306,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1351044f;
-                    betweenChopCyclePauseSeconds = 0.8684660196304321;
+                    betweenChopCyclePauseSeconds = 0.868466f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.381727f;
@@ -1315,7 +1315,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.07568751f;
-                    betweenChopCyclePauseSeconds = 0.9944977164268494;
+                    betweenChopCyclePauseSeconds = 0.9944977f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.410079f;
@@ -1323,7 +1323,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1286668f;
-                    betweenChopCyclePauseSeconds = 0.9925655722618103;
+                    betweenChopCyclePauseSeconds = 0.9925656f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2798007f;
@@ -1332,7 +1332,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.1140222f;
-                    betweenChopCyclePauseSeconds = 0.6755676865577698;
+                    betweenChopCyclePauseSeconds = 0.6755677f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.35636f;
@@ -1341,7 +1341,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.1399979f;
-                    betweenChopCyclePauseSeconds = 0.7850431203842163;
+                    betweenChopCyclePauseSeconds = 0.7850431f;
                     chopsPerCycle = 20;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.29663f;
@@ -1350,7 +1350,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.120705f;
-                    betweenChopCyclePauseSeconds = 0.7195808291435242;
+                    betweenChopCyclePauseSeconds = 0.7195808f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3111179f;
@@ -1359,7 +1359,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.08107577f;
-                    betweenChopCyclePauseSeconds = 0.7751765251159668;
+                    betweenChopCyclePauseSeconds = 0.7751765f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3609768f;
@@ -1368,7 +1368,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1000409f;
-                    betweenChopCyclePauseSeconds = 0.7623800039291382;
+                    betweenChopCyclePauseSeconds = 0.76238f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.4159762f;
@@ -1377,7 +1377,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.08606025f;
-                    betweenChopCyclePauseSeconds = 0.6657031178474426;
+                    betweenChopCyclePauseSeconds = 0.6657031f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.395452f;
@@ -1402,7 +1402,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.09982311f;
-                    betweenChopCyclePauseSeconds = 0.8057277202606201;
+                    betweenChopCyclePauseSeconds = 0.8057277f;
                     chopsPerCycle = 23;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.373329f;
@@ -1411,7 +1411,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.147036f;
-                    betweenChopCyclePauseSeconds = 0.6058297157287598;
+                    betweenChopCyclePauseSeconds = 0.6058297f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2609789f;
@@ -1420,7 +1420,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.09061846f;
-                    betweenChopCyclePauseSeconds = 0.8773581981658936;
+                    betweenChopCyclePauseSeconds = 0.8773582f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3129967f;
@@ -1429,7 +1429,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1127997f;
-                    betweenChopCyclePauseSeconds = 0.9095680117607117;
+                    betweenChopCyclePauseSeconds = 0.909568f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3867354f;
@@ -1438,7 +1438,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.148056f;
-                    betweenChopCyclePauseSeconds = 0.7094748020172119;
+                    betweenChopCyclePauseSeconds = 0.7094748f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3052692f;
@@ -1447,7 +1447,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1354252f;
-                    betweenChopCyclePauseSeconds = 0.6785197257995605;
+                    betweenChopCyclePauseSeconds = 0.6785197f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2514405f;
@@ -1456,7 +1456,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1077905f;
-                    betweenChopCyclePauseSeconds = 0.6888517141342163;
+                    betweenChopCyclePauseSeconds = 0.6888517f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3726088f;
@@ -1465,7 +1465,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.09234831f;
-                    betweenChopCyclePauseSeconds = 0.6035454273223877;
+                    betweenChopCyclePauseSeconds = 0.6035454f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3654414f;
@@ -1473,7 +1473,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.07319925f;
-                    betweenChopCyclePauseSeconds = 0.7558224201202393;
+                    betweenChopCyclePauseSeconds = 0.7558224f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3603341f;
@@ -1482,7 +1482,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.07366652f;
-                    betweenChopCyclePauseSeconds = 0.9455183744430542;
+                    betweenChopCyclePauseSeconds = 0.9455184f;
                     chopsPerCycle = 11;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3317827f;
@@ -1491,7 +1491,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.07056492f;
-                    betweenChopCyclePauseSeconds = 0.8965442180633545;
+                    betweenChopCyclePauseSeconds = 0.8965442f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3878259f;
@@ -1500,7 +1500,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.07496025f;
-                    betweenChopCyclePauseSeconds = 0.9213892221450806;
+                    betweenChopCyclePauseSeconds = 0.9213892f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2525431f;
@@ -1509,7 +1509,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.1209057f;
-                    betweenChopCyclePauseSeconds = 0.8422998189926147;
+                    betweenChopCyclePauseSeconds = 0.8422998f;
                     chopsPerCycle = 17;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3907122f;
@@ -1518,7 +1518,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1178365f;
-                    betweenChopCyclePauseSeconds = 0.983045220375061;
+                    betweenChopCyclePauseSeconds = 0.9830452f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3851481f;
@@ -1527,7 +1527,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.1060145f;
-                    betweenChopCyclePauseSeconds = 0.6065887212753296;
+                    betweenChopCyclePauseSeconds = 0.6065887f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3102226f;
@@ -1552,7 +1552,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.1045808f;
-                    betweenChopCyclePauseSeconds = 0.6600689888000488;
+                    betweenChopCyclePauseSeconds = 0.660069f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3562608f;
@@ -1561,7 +1561,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1103992f;
-                    betweenChopCyclePauseSeconds = 0.8079065084457397;
+                    betweenChopCyclePauseSeconds = 0.8079065f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2563801f;
@@ -1570,7 +1570,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.1231933f;
-                    betweenChopCyclePauseSeconds = 0.9214928150177002;
+                    betweenChopCyclePauseSeconds = 0.9214928f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2944244f;
@@ -1579,7 +1579,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1313744f;
-                    betweenChopCyclePauseSeconds = 0.7167437076568604;
+                    betweenChopCyclePauseSeconds = 0.7167437f;
                     chopsPerCycle = 20;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3372605f;
@@ -1588,7 +1588,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1158513f;
-                    betweenChopCyclePauseSeconds = 0.7398620843887329;
+                    betweenChopCyclePauseSeconds = 0.7398621f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2938581f;
@@ -1597,7 +1597,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1189465f;
-                    betweenChopCyclePauseSeconds = 0.7082855105400085;
+                    betweenChopCyclePauseSeconds = 0.7082855f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3261835f;
@@ -1606,7 +1606,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1034133f;
-                    betweenChopCyclePauseSeconds = 0.8241345286369324;
+                    betweenChopCyclePauseSeconds = 0.8241345f;
                     chopsPerCycle = 22;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2853367f;
@@ -1615,7 +1615,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1100586f;
-                    betweenChopCyclePauseSeconds = 0.9029120802879333;
+                    betweenChopCyclePauseSeconds = 0.9029121f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3449069f;
@@ -1623,7 +1623,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.07311022f;
-                    betweenChopCyclePauseSeconds = 0.9998980760574341;
+                    betweenChopCyclePauseSeconds = 0.9998981f;
                     chopsPerCycle = 23;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3476305f;
@@ -1632,7 +1632,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.117366f;
-                    betweenChopCyclePauseSeconds = 0.9868450164794922;
+                    betweenChopCyclePauseSeconds = 0.986845f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2611268f;
@@ -1641,7 +1641,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.09743129f;
-                    betweenChopCyclePauseSeconds = 0.8989909291267395;
+                    betweenChopCyclePauseSeconds = 0.8989909f;
                     chopsPerCycle = 18;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3377678f;
@@ -1650,7 +1650,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.1458993f;
-                    betweenChopCyclePauseSeconds = 0.8057783842086792;
+                    betweenChopCyclePauseSeconds = 0.8057784f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3135828f;
@@ -1659,7 +1659,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.08473802f;
-                    betweenChopCyclePauseSeconds = 0.6662989258766174;
+                    betweenChopCyclePauseSeconds = 0.6662989f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3194908f;
@@ -1668,7 +1668,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1401899f;
-                    betweenChopCyclePauseSeconds = 0.7602683901786804;
+                    betweenChopCyclePauseSeconds = 0.7602684f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3583066f;
@@ -1677,7 +1677,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.0965156f;
-                    betweenChopCyclePauseSeconds = 0.8945791721343994;
+                    betweenChopCyclePauseSeconds = 0.8945792f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3067781f;
@@ -1702,7 +1702,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 1:
 
                     currentGuillotineSpeed = 0.07424917f;
-                    betweenChopCyclePauseSeconds = 0.6597307920455933;
+                    betweenChopCyclePauseSeconds = 0.6597308f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3829638f;
@@ -1711,7 +1711,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 2:
 
                     currentGuillotineSpeed = 0.1328211f;
-                    betweenChopCyclePauseSeconds = 0.6617279052734375;
+                    betweenChopCyclePauseSeconds = 0.6617279f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3999739f;
@@ -1720,7 +1720,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 3:
 
                     currentGuillotineSpeed = 0.08464118f;
-                    betweenChopCyclePauseSeconds = 0.7601680159568787;
+                    betweenChopCyclePauseSeconds = 0.760168f;
                     chopsPerCycle = 21;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3126936f;
@@ -1729,7 +1729,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 4:
 
                     currentGuillotineSpeed = 0.1020057f;
-                    betweenChopCyclePauseSeconds = 0.9638593196868896;
+                    betweenChopCyclePauseSeconds = 0.9638593f;
                     chopsPerCycle = 8;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2858094f;
@@ -1738,7 +1738,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 5:
 
                     currentGuillotineSpeed = 0.1361988f;
-                    betweenChopCyclePauseSeconds = 0.8056700825691223;
+                    betweenChopCyclePauseSeconds = 0.8056701f;
                     chopsPerCycle = 15;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3239842f;
@@ -1747,7 +1747,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 6:
 
                     currentGuillotineSpeed = 0.1292387f;
-                    betweenChopCyclePauseSeconds = 0.7006803750991821;
+                    betweenChopCyclePauseSeconds = 0.7006804f;
                     chopsPerCycle = 19;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3308759f;
@@ -1756,7 +1756,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 7:
 
                     currentGuillotineSpeed = 0.1487843f;
-                    betweenChopCyclePauseSeconds = 0.9514393210411072;
+                    betweenChopCyclePauseSeconds = 0.9514393f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2700743f;
@@ -1765,7 +1765,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 8:
 
                     currentGuillotineSpeed = 0.1484615f;
-                    betweenChopCyclePauseSeconds = 0.7984759211540222;
+                    betweenChopCyclePauseSeconds = 0.7984759f;
                     chopsPerCycle = 14;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3979528f;
@@ -1773,7 +1773,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 9:
 
                     currentGuillotineSpeed = 0.1028302f;
-                    betweenChopCyclePauseSeconds = 0.9536054134368896;
+                    betweenChopCyclePauseSeconds = 0.9536054f;
                     chopsPerCycle = 10;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2850276f;
@@ -1782,7 +1782,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 10:
 
                     currentGuillotineSpeed = 0.08967067f;
-                    betweenChopCyclePauseSeconds = 0.6619731187820435;
+                    betweenChopCyclePauseSeconds = 0.6619731f;
                     chopsPerCycle = 16;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3909322f;
@@ -1791,7 +1791,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 11:
 
                     currentGuillotineSpeed = 0.07214238f;
-                    betweenChopCyclePauseSeconds = 0.7129735946655273;
+                    betweenChopCyclePauseSeconds = 0.7129736f;
                     chopsPerCycle = 23;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3175568f;
@@ -1800,7 +1800,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 12:
 
                     currentGuillotineSpeed = 0.08201438f;
-                    betweenChopCyclePauseSeconds = 0.9166713953018188;
+                    betweenChopCyclePauseSeconds = 0.9166714f;
                     chopsPerCycle = 20;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.427141f;
@@ -1809,7 +1809,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 13:
 
                     currentGuillotineSpeed = 0.1494652f;
-                    betweenChopCyclePauseSeconds = 0.7781664729118347;
+                    betweenChopCyclePauseSeconds = 0.7781665f;
                     chopsPerCycle = 13;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.308989f;
@@ -1818,7 +1818,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 14:
 
                     currentGuillotineSpeed = 0.1288733f;
-                    betweenChopCyclePauseSeconds = 0.9397755861282349;
+                    betweenChopCyclePauseSeconds = 0.9397756f;
                     chopsPerCycle = 9;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.2802724f;
@@ -1827,7 +1827,7 @@ public class CurrentGameManager : MonoBehaviour
                 case 15:
 
                     currentGuillotineSpeed = 0.09246223f;
-                    betweenChopCyclePauseSeconds = 0.9146037101745605;
+                    betweenChopCyclePauseSeconds = 0.9146037f;
                     chopsPerCycle = 12;
                     minSecondsBetweenChops = 0f;
                     maxSecondsBetweenChops = 0.3391989f;
