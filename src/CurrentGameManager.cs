@@ -2551,7 +2551,7 @@ public class CurrentGameManager : MonoBehaviour
         // Single throws unless exactly one DOTweenPath on the player has the id "GRABBEDMONEY",
         // compared without case. A missing path or a duplicate path stops the win sequence here,
         // before LoadNextLevel starts.
-        var path = (DOTweenPath)player.GetComponents<DOTweenPath>().Single(x => x.id.ToUpper() == "GRABBEDMONEY");
+        var path = player.GetComponents<DOTweenPath>().Single(x => x.id.ToUpper() == "GRABBEDMONEY");
         path.DORestart();
     }
 
